@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Plyer_Control : MonoBehaviour
+{
+    // True while the game is paused.
+    public static bool IsbuttonTouch;
+}
