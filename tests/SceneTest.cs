@@ -29,14 +29,11 @@ public abstract class SceneTest
         foreach (var command in commands) Scenes.Command(command);
     }
 
-    protected bool Printed(string line) => output.ToString().Contains(line + Environment.NewLine);
+    protected string Output => output.ToString();
 
-    protected string Taken()
-    {
-        var text = output.ToString();
-        output.GetStringBuilder().Clear();
-        return text;
-    }
+    protected bool Printed(string line) => Output.Contains(line + Environment.NewLine);
+
+    protected void ClearOutput() => output.GetStringBuilder().Clear();
 
     protected static Transform Place(string name) => GameObject.Find(name).transform;
 }
